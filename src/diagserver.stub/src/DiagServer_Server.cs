@@ -1,0 +1,47 @@
+using Ixvera.IFace.DiagI;
+using Ixvera.Proglibs.Dus;
+using System;
+
+namespace Ixvera.Dvcprx.DiagServer
+{
+    internal partial class Server : IDiagnostics
+    {
+        internal void RegisterClient(IDiagnosticsObserver client)
+        {
+            State.Get.ActiveObject.Schedule(() =>
+            {
+                var q = State.Get.InnerData;
+                Dus.Assert(q.DiagnosticsObserverClient == null, "", "DUS");
+                q.DiagnosticsObserverClient = client;
+            });
+        }
+
+        public void StartTestRequest(string testId, string resource, Boolean startInfoProvided, TestValue startInfo)
+        {
+            State.Get.ActiveObject.Schedule(() =>
+            {
+                var q = State.Get.InnerData;
+                Dus.Assert(q.DiagnosticsObserverClient != null, "", "DUS");
+                q.DiagnosticsObserverClient.StartTestRequestReady(testId, resource, StartTestResult.Accepted);
+            });
+        }
+
+        public void StopTestRequest(string testId, string resource)
+        {
+            State.Get.ActiveObject.Schedule(() =>
+            {
+                var q = State.Get.InnerData;
+                Dus.Assert(q.DiagnosticsObserverClient != null, "", "DUS");
+                q.DiagnosticsObserverClient.StopTestReply(testId, resource);
+            });
+        }
+
+        public void UnregisterClient(IDiagnosticsObserver client)
+        {
+            State.Get.ActiveObject.Schedule(() =>
+            {
+                State.Get.InnerData.DiagnosticsObserverClient = null;
+            });
+        }
+    }
+}
