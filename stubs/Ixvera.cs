@@ -27,24 +27,15 @@ namespace Ixvera.IFace.AO
     internal class ActiveObject : IActiveObject
     {
         private readonly BlockingCollection<Action> actions = new BlockingCollection<Action>();
-        private readonly Thread thread;
 
         internal ActiveObject()
         {
-            this.thread = new Thread(this.Run) { IsBackground = true };
-            this.thread.Start();
+            new Thread(this.Run) { IsBackground = true }.Start();
         }
 
         public void Schedule(Action action)
         {
-            if (Thread.CurrentThread == this.thread)
-            {
-                action();
-            }
-            else
-            {
-                this.actions.Add(action);
-            }
+            this.actions.Add(action);
         }
 
         public Inner<T> CreateInner<T>(T value)

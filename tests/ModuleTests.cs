@@ -55,13 +55,14 @@ public class ModuleTests : IDiagnosticsObserver
     }
 
     [Fact]
-    public void AfterUnregisterNothingIsAnswered()
+    public void AfterUnregisterNothingIsAnsweredUntilTheClientRegistersAgain()
     {
         var server = this.Load();
         server.StartTestRequest("T1", "fan", false, null);
         server.UnregisterClient(this);
         server.StopTestRequest("T1", "fan");
+        DiagnosticsManagementConnector.Server.RegisterClient(this).StartTestRequest("T2", "disk", false, null);
         this.module.Unload();
-        Assert.Equal(new[] { "start T1 fan Accepted" }, this.replies);
+        Assert.Equal(new[] { "start T1 fan Accepted", "start T2 disk Accepted" }, this.replies);
     }
 }

@@ -8,12 +8,9 @@ namespace Ixvera.Dvcprx.DiagServer
     {
         internal void RegisterClient(IDiagnosticsObserver client)
         {
-            State.Get.ActiveObject.Schedule(() =>
-            {
-                var q = State.Get.InnerData;
-                Dus.Assert(q.DiagnosticsObserverClient == null, "", "DUS");
-                q.DiagnosticsObserverClient = client;
-            });
+            var q = State.Get.InnerData;
+            Dus.Assert(q.DiagnosticsObserverClient == null, "", "DUS");
+            q.DiagnosticsObserverClient = client;
         }
 
         public void StartTestRequest(string testId, string resource, Boolean startInfoProvided, TestValue startInfo)
@@ -41,6 +38,7 @@ namespace Ixvera.Dvcprx.DiagServer
             State.Get.ActiveObject.Schedule(() =>
             {
                 State.Get.InnerData.DiagnosticsObserverClient = null;
+                State.Get.InnerData.Server = null;
             });
         }
     }
