@@ -16,15 +16,15 @@ namespace Ixvera.Dvcprx.DiagServer
 
         public IDiagnostics RegisterClient(IDiagnosticsObserver client)
         {
-            var s = new Server();
+            var server = new Server();
             State.Get.ActiveObject.Schedule(() =>
             {
-                var q = State.Get.InnerData;
-                Ixvera.Proglibs.Dus.Dus.Assert(q.Server == null, "", "DUS");
-                q.Server = s;
-                s.RegisterClient(client);
+                var data = State.Get.InnerData;
+                Ixvera.Proglibs.Dus.Dus.Assert(data.Server == null, "", "DUS");
+                data.Server = server;
+                server.RegisterClient(client);
             });
-            return s;
+            return server;
         }
     }
 }

@@ -8,18 +8,18 @@ namespace Ixvera.Dvcprx.DiagServer
     {
         internal void RegisterClient(IDiagnosticsObserver client)
         {
-            var q = State.Get.InnerData;
-            Dus.Assert(q.DiagnosticsObserverClient == null, "", "DUS");
-            q.DiagnosticsObserverClient = client;
+            var data = State.Get.InnerData;
+            Dus.Assert(data.DiagnosticsObserverClient == null, "", "DUS");
+            data.DiagnosticsObserverClient = client;
         }
 
         public void StartTestRequest(string testId, string resource, Boolean startInfoProvided, TestValue startInfo)
         {
             State.Get.ActiveObject.Schedule(() =>
             {
-                var q = State.Get.InnerData;
-                Dus.Assert(q.DiagnosticsObserverClient != null, "", "DUS");
-                q.DiagnosticsObserverClient.StartTestRequestReady(testId, resource, StartTestResult.Accepted);
+                var data = State.Get.InnerData;
+                Dus.Assert(data.DiagnosticsObserverClient != null, "", "DUS");
+                data.DiagnosticsObserverClient.StartTestRequestReady(testId, resource, StartTestResult.Accepted);
             });
         }
 
@@ -27,9 +27,9 @@ namespace Ixvera.Dvcprx.DiagServer
         {
             State.Get.ActiveObject.Schedule(() =>
             {
-                var q = State.Get.InnerData;
-                Dus.Assert(q.DiagnosticsObserverClient != null, "", "DUS");
-                q.DiagnosticsObserverClient.StopTestReply(testId, resource);
+                var data = State.Get.InnerData;
+                Dus.Assert(data.DiagnosticsObserverClient != null, "", "DUS");
+                data.DiagnosticsObserverClient.StopTestReply(testId, resource);
             });
         }
 
