@@ -83,7 +83,7 @@ namespace Ixvera.IFace.DiagI
 
     public interface IDiagnostics
     {
-        void StartTestRequest(string testId, string resource, Boolean startInfoProvided, TestValue startInfo);
+        void StartTestRequest(string testId, string resource, bool startInfoProvided, TestValue startInfo);
         void StopTestRequest(string testId, string resource);
         void UnregisterClient(IDiagnosticsObserver client);
     }

@@ -1,6 +1,5 @@
 using Ixvera.IFace.DiagI;
 using Ixvera.Proglibs.Dus;
-using System;
 
 namespace Ixvera.Dvcprx.DiagServer
 {
@@ -13,7 +12,7 @@ namespace Ixvera.Dvcprx.DiagServer
             data.DiagnosticsObserverClient = client;
         }
 
-        public void StartTestRequest(string testId, string resource, Boolean startInfoProvided, TestValue startInfo)
+        public void StartTestRequest(string testId, string resource, bool startInfoProvided, TestValue startInfo)
         {
             State.Get.ActiveObject.Schedule(() =>
             {
