@@ -1,4 +1,5 @@
 using Ixvera.IFace.DiagI;
+using Ixvera.Proglibs.Dus;
 
 namespace Ixvera.Dvcprx.DiagServer
 {
@@ -20,7 +21,7 @@ namespace Ixvera.Dvcprx.DiagServer
             State.Get.ActiveObject.Schedule(() =>
             {
                 var data = State.Get.InnerData;
-                Ixvera.Proglibs.Dus.Dus.Assert(data.Server == null, "", "DUS");
+                Dus.Assert(data.Server == null, "", "DUS");
                 data.Server = server;
                 server.RegisterClient(client);
             });
